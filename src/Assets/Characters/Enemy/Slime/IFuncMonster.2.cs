@@ -1,0 +1,10 @@
+namespace Assets.Characters.Enemy.Slime
+{
+    /// <summary>
+    /// Monster death hook.
+    /// </summary>
+    public interface IFuncMonster
+    {
+        public void Dead();
+    }
+}

@@ -1,0 +1,81 @@
+using UnityEngine;
+
+/// <summary>
+/// Chest that opens the inventory on E while the player stands in its trigger.
+/// </summary>
+public class IntChest : MonoBehaviour
+{
+    private Animator animator;
+    private bool one = true;
+    private string tag;
+
+    [Header("Объект: Инвентарь ")]
+    public GameObject Inventory;
+
+    // Start is called before the first frame update
+    private void Start()
+    {
+        animator = GetComponent<Animator>();
+    }
+
+    private void OnTriggerEnter2D(Collider2D col)
+    {
+        // Remembers only the latest collider's tag; any exit clears it, even another object's.
+        tag = col.tag;
+    }
+
+    private void OnTriggerExit2D(Collider2D col)
+    {
+        tag = null;
+    }
+
+    // Update is called once per frame
+    private void Update()
+    {
+        if (tag == "Player")
+        {
+            // открывает при наждатии е
+            GetComponent<UpToolTip>().ToolTipOpen(1);
+
+            if (Input.GetKeyDown(KeyCode.E))
+            {
+                TabsSkills.IsActivateCanvas = -1;
+                // Animator value 1 is the first opening and 3 a repeat until the inventory closes.
+                if (one)
+                {
+                    animator.SetInteger("Chest", 1);
+                    one = false;
+                }
+                else
+                {
+                    animator.SetInteger("Chest", 3);
+                }
+                // The animator runs on unscaled time so the chest still animates after timeScale
+                // is set to 0.
+                animator.updateMode = AnimatorUpdateMode.UnscaledTime;
+                Time.timeScale = 0;
+            }
+        }
+
+    }
+
+    // метод открытие инвентаря
+    public void OpenChestInventory()
+    {
+
+        // Called from the chest animation; back to normal time before showing the inventory.
+        animator.updateMode = AnimatorUpdateMode.Normal;
+        animator.SetInteger("Chest", 2);
+        Inventory.SetActive(true);
+    }
+
+    // метод закрытие инвентаря
+    public void CloseChestInventory()
+    {
+        animator.SetInteger("Chest", 0);
+        Inventory.SetActive(false);
+        // Unpauses and resets so the next E plays the first-opening animation again.
+        Time.timeScale = 1;
+        one = true;
+    }
+}
