@@ -1,4 +1,4 @@
-using Assets.Characters.Player.PlayerMagic;
+using static Assets.Characters.Player.PlayerMagic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;

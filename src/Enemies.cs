@@ -6,7 +6,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Characters.Enemy;
-using Assets.Characters.Enemy.Components;
 using Assets.Characters.Enemy.ScriptsEnemy;
 using Assets.Characters.Player;
 using Random = System.Random;

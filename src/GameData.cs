@@ -1,6 +1,4 @@
-using Unity.VisualScripting.YamlDotNet.Core.Tokens;
 using UnityEngine;
-using UnityEngine.Audio;
 using UnityEngine.UI;
 
 [System.Serializable]

@@ -1,10 +1,11 @@
+using Assets.Characters.Enemy;
 using Assets.Characters.Player;
 using Assets.Characters.Player.Magic;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class PlayerController : MonoBehaviour
+public class PlayerController : MonoBehaviour, IDamageble
 {
     public float[] speedUp;
     public float collisionOffset = 0.5f; //Смещение столкновения, чтобы не уолять в текстуры
@@ -204,6 +205,24 @@ public class PlayerController : MonoBehaviour
         // scene change.
         SceneManager.LoadScene("House");
         PlayerCharacter.Health = PlayerCharacter.HealthMax;
+    }
+    public float Health { get => PlayerCharacter.Health; set => PlayerCharacter.Health = value; }
+    public void OnHit(float damage, Vector2 knockback)
+    {
+        rb.AddForce(knockback, ForceMode2D.Impulse);
+        OnHit(damage);
+    }
+    public void OnHit(float damage)
+    {
+        Health -= damage;
+        if (Health <= 0)
+        {
+            Dead();
+        }
+    }
+    public void RemoveObject()
+    {
+        Destroy(gameObject);
     }
     public void Attack()
     {

@@ -1,3 +1,4 @@
+using Assets.Characters.Player;
 using Assets.Characters.Player.Magic;
 using System.Collections.Generic;
 using UnityEngine;

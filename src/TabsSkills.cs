@@ -1,5 +1,3 @@
-using Assets.Assets.Game.UI.Canvases.Canvas_3D_UI.User_3d_Character;
-using Scripts.All_Inventory.Canvas_Notify.Notification;
 using Scripts.All_Inventory.Inventory_Script;
 using TMPro;
 using UnityEngine;

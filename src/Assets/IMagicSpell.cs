@@ -1,5 +1,5 @@
-using Assets.Characters.Player.PlayerMagic;
-using Assets.Characters.Player.PlayerMagic.DamageMagic;
+using static Assets.Characters.Player.PlayerMagic;
+using static Assets.Characters.Player.PlayerMagic.DamageMagic;
 namespace Assets
 {
     /// <summary>

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using static PlayerSkills;
+using static Assets.Characters.Player.PlayerSkills;
 
 namespace Assets.Characters.Player
 {
