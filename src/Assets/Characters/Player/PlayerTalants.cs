@@ -133,24 +133,24 @@ namespace Assets.Characters.Player
 
         /// <summary>
         /// n picks the stat, from 1 (attack) to 6 (lucky) in field order. True when countTalant
-        /// covers level + 1. Any other n returns false.
+        /// covers the talent cost of its next level. Any other n returns false.
         /// </summary>
         static public bool IsLevelUpgrade(int n, int countTalant)
         {
             switch (n)
             {
                 case 1:
-                    if (lvlAttack + 1 <= countTalant) { return true; } break;
+                    if (LvlAttack.talant <= countTalant) { return true; } break;
                 case 2:
-                    if (lvlDefence + 1 <= countTalant) { return true; } break;
+                    if (LvlDefence.talant <= countTalant) { return true; } break;
                 case 3:
-                    if (lvlMana + 1 <= countTalant) { return true; } break;
+                    if (LvlMana.talant <= countTalant) { return true; } break;
                 case 4:
-                    if (lvlSpeed + 1 <= countTalant) { return true; } break;
+                    if (LvlSpeed.talant <= countTalant) { return true; } break;
                 case 5:
-                    if (lvlIntellect + 1 <= countTalant) { return true; } break;
+                    if (LvlIntellect.talant <= countTalant) { return true; } break;
                 case 6:
-                    if (lvlLucky + 1 <= countTalant) { return true; } break;
+                    if (LvlLucky.talant <= countTalant) { return true; } break;
             }
 
             return false;
