@@ -85,21 +85,25 @@ public class PlayerSpell : MonoBehaviour
         return "Нет свободного слота";
     }
     /// <summary>
-    /// Clears every slot that holds the spell, and clears IsUse even when no slot held it.
+    /// Clears every slot that holds the spell, and its button, and clears IsUse even when no slot
+    /// held it.
     /// </summary>
     private string SlotNotUse(Spells spell)
     {
         if (Slot1 == spell)
         {
             Slot1 = null;
+            MagicSlot.Instance.UpdateSlot(1, Slot1);
         }
         if (Slot2 == spell)
         {
             Slot2 = null;
+            MagicSlot.Instance.UpdateSlot(2, Slot2);
         }
         if (Slot3 == spell)
         {
             Slot3 = null;
+            MagicSlot.Instance.UpdateSlot(3, Slot3);
         }
         spell.AttributeSpell.IsUse = false;
         return "Предмет снят";

@@ -42,12 +42,12 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The active objects of the scene of the asked type, in an array of that type.
+        /// The objects of the scene of the asked type, in an array of that type.
         /// </summary>
-        public static Object[] FindObjectsOfType(Type type)
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive = false)
         {
             var found = new List<Object>();
-            foreach (GameObject go in Host.objects.Where(o => o.activeInHierarchy))
+            foreach (GameObject go in Host.objects.Where(o => includeInactive || o.activeInHierarchy))
             {
                 if (type == typeof(GameObject)) found.Add(go);
                 else found.AddRange(go.components.Where(type.IsInstanceOfType));

@@ -43,7 +43,7 @@ public abstract class GameTest : IDisposable
     protected string Log => log.ToString();
 
     protected static T Find<T>(string name) where T : UnityEngine.Object =>
-        UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().Single(o => o.name == name);
+        UnityEngine.Object.FindObjectsOfType(typeof(T), true).Cast<T>().Single(o => o.name == name);
 
     protected static GameObject Make(string name, Transform parent = null, bool active = true) => MapScene.Make(name, parent, active);
 
@@ -57,7 +57,7 @@ public abstract class GameTest : IDisposable
     protected static T Spell<T>(string name, int price = 0, int level = 0, params AttributeSpell[] requirements) where T : Spells
     {
         var attribute = ScriptableObject.CreateInstance<AttributeSpell>();
-        attribute.name = name;
+        attribute.name = attribute.Title = name;
         attribute.Price = price;
         attribute.ConditionLevel = level;
         attribute.Rollback = 2;
@@ -66,6 +66,25 @@ public abstract class GameTest : IDisposable
         var spell = Make(name).AddComponent<T>();
         spell.AttributeSpell = attribute;
         return spell;
+    }
+
+    /// <summary>
+    /// MagicSlot and its three slot buttons, each with its cooldown overlay; call it inside a build.
+    /// </summary>
+    protected static MagicSlot MagicSlots()
+    {
+        var slots = Make("MagicSlot").AddComponent<MagicSlot>();
+        for (int i = 1; i <= 3; i++)
+        {
+            var button = Image("Slot" + i).gameObject;
+            button.AddComponent<UnityEngine.UI.Button>();
+            var callback = Image("Callback", button.transform).gameObject;
+            Text("Text", callback.transform);
+            callback.SetActive(false);
+            Make("TextNotCallback", button.transform, false);
+            slots.Set("buttonSlot" + i, button);
+        }
+        return slots;
     }
 
     public void Dispose()
