@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using Assets.Characters.Player.Magic.Spell;
 using Assets.Characters.Player;
 using UnityEngine;
 using UnityEngine.Rendering;
@@ -309,6 +311,7 @@ public class MapTests : GameTest
         map.Menu.MenuClick();
         Assert.Equal(1, Time.timeScale);
         PlayerCharacter.Money = 77;
+        PlayerMagic.SetByMagicTypeDictionary(new Dictionary<PlayerMagic.MagicType, bool> { [PlayerMagic.MagicType.Lighting] = true });
         map.Hero.transform.position = new Vector3(1.5f, -1);
         map.Menu.QuitScene();
         Host.Frame();
@@ -316,7 +319,35 @@ public class MapTests : GameTest
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         var player = BinarySerializer.DeserializePlayer();
         Assert.Equal((1.5f, -1f, 77), (player.PositionX, player.PositionY, player.Money));
+        Assert.Equal(new[] { PlayerMagic.MagicType.Lighting }, player.ByMagicType.Where(m => m.Value).Select(m => m.Key));
         Assert.Equal("Семен(Слизь)", BinarySerializer.DeserializeEnemy().EnemiesAll.Single().Name);
+    }
+
+    [Fact]
+    public void SavedGameRestoresTheHeroRemovesDefeatedMonstersAndPlacesHim()
+    {
+        BinarySerializer.SerializePlayer(new DataPlayerSerializer
+        {
+            PositionX = 1, PositionY = -1, Attack = 7, Level = 3, Money = 50, CountTalant = 2, LvlSpeed = (4, 0f, 0),
+            SkillsCount = 1, List = { PlayerSkills.SkillType.MaxHP_1 }, EnemyDefeated = { "Slime" }, Slot1 = "Fireball",
+            ByMagicType = { [PlayerMagic.MagicType.Fireball] = true },
+        });
+        var map = MapScene.Build(scene =>
+        {
+            var magic = Make("Magic");
+            Spell<FireballSpell>("Fireball").transform.parent = magic.transform;
+            Make("PlayerSpell").AddComponent<PlayerSpell>().Set("magic", magic);
+        });
+        Host.Frame();
+
+        Assert.Equal((7f, 3, 50), (PlayerCharacter.Attack, PlayerCharacter.Level, PlayerCharacter.Money));
+        Assert.Equal((2, 4), (PlayerTalants.CountTalant, PlayerTalants.LvlSpeed.Item1));
+        Assert.Equal((1, PlayerSkills.SkillType.MaxHP_1), (PlayerSkills.SkillsCount, PlayerSkills.GetUnlockedSkillTypeList().Single()));
+        Assert.True(PlayerMagic.GetByMagicTypeDictionary()[PlayerMagic.MagicType.Fireball]);
+        Assert.Equal("Fireball", PlayerSpell.Slot1.name);
+        Assert.True(map.Slime == null);
+        Assert.Empty(Resources.Load<EnemyInfo>("Enemies/Enemies_all").Enemies);
+        Assert.Equal(new Vector3(1, -1), map.Hero.transform.position);
     }
 
     [Fact]
