@@ -72,7 +72,6 @@ namespace UnityEngine
         public static void Frame(float seconds = 0.02f)
         {
             frameCount++;
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             var behaviours = LiveBehaviours();
@@ -202,18 +201,14 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         private readonly MonoBehaviour owner;
         private readonly IEnumerator routine;
@@ -267,7 +262,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time { get; internal set; }
     }
@@ -295,7 +289,6 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-        public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
     }
 
@@ -341,7 +334,6 @@ namespace UnityEngine
         public static Resolution currentResolution { get; private set; } = resolutions[2];
         public static bool fullScreen { get; set; }
         public static int width => currentResolution.width;
-        public static int height => currentResolution.height;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {

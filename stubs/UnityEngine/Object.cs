@@ -59,12 +59,6 @@ namespace UnityEngine
 
         private static T Clone<T>(T original, Transform parent, Vector3? position) where T : Object
         {
-            if (original is ScriptableObject so)
-            {
-                var copy = (T)so.MemberwiseClone();
-                copy.destroyed = false;
-                return copy;
-            }
             GameObject source = original as GameObject ?? ((Component)(object)original).gameObject;
             var map = new Dictionary<Object, Object>();
             GameObject clone = CopyTree(source, parent, map);
@@ -105,13 +99,14 @@ namespace UnityEngine
         /// </summary>
         private static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
             }
+            if (from is Behaviour behaviour) ((Behaviour)to).enabled = behaviour.enabled;
         }
 
         private static object Remap(object value, Dictionary<Object, Object> map)
@@ -270,7 +265,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
-        public int childCount => children.Count;
 
         // Plain offsets: a parent moves its children, nothing rotates or scales them.
         public Vector3 position
@@ -289,10 +283,6 @@ namespace UnityEngine
                 value?.children.Add(this);
             }
         }
-
-        public void SetParent(Transform newParent) => parent = newParent;
-
-        public Transform GetChild(int index) => children[index];
 
         public int GetSiblingIndex() => parentTransform is null ? 0 : parentTransform.children.IndexOf(this);
 

@@ -48,9 +48,11 @@ namespace UnityEngine
         public GameObject gameObject => collider.gameObject;
     }
 
+    /// <summary>
+    /// A body of unit mass without gravity; drag slows it down.
+    /// </summary>
     public class Rigidbody2D : Component
     {
-        public float mass = 1;
         public float drag;
         public bool freezeRotation;
         public Vector2 velocity;
@@ -65,7 +67,7 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
-            if (mode == ForceMode2D.Impulse) velocity += force / mass;
+            if (mode == ForceMode2D.Impulse) velocity += force;
             else this.force += force;
         }
 
@@ -98,7 +100,7 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
-            velocity += force / mass * dt;
+            velocity += force * dt;
             force = Vector2.zero;
             velocity = velocity / (1 + drag * dt);
             position = moveTo ?? position + velocity * dt;

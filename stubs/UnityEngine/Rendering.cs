@@ -24,7 +24,6 @@ namespace UnityEngine
     public enum AnimatorUpdateMode
     {
         Normal,
-        AnimatePhysics,
         UnscaledTime,
     }
 
