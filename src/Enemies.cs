@@ -109,9 +109,9 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
             SetCharacter(dataEnemy);
         }
 
-        // Bosses get 20% more attack, speed and intellect, e.g. attack 1.0 becomes 1.2; it applies
-        // on every load.
-        if (IsBoss)
+        // Bosses get 20% more attack, speed and intellect, e.g. attack 1.0 becomes 1.2; only the
+        // rolled stats, as the save already holds them boosted.
+        if (IsBoss && data.EnemiesAll.Count == 0)
         {
             attack = attack * 1.2f;
             speed = speed * 1.2f;
@@ -251,6 +251,7 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
             // Saved loot is a pair of item index and count, resolved against the loaded item
             // array.
             itemCount.Add(new EnemiesItemWorld(item[itemByData.Item1], itemByData.Item2));
+            itemCountData.Add(itemByData);
         }
     }
     #endregion

@@ -74,9 +74,10 @@ public class GameKeyboards : MonoBehaviour
 
     public void IsAttackEnemyAnimationEnd()
     {
-        // Игрок повержен: конец как в PlayerController.Dead, а монстр не засчитывается
+        // Игрок повержен: конец как в PlayerController.Dead, а монстр не засчитывается и не остаётся на карте
         if (PlayerCharacter.Health <= 0)
         {
+            Destroy(enemyButtle.Obj);
             enemyButtle.RemoveEnemies();
             SceneManager.LoadScene("House");
             PlayerCharacter.Health = PlayerCharacter.HealthMax;

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The inventory window. Its cells show the open storage's list, which holds the hero's own slots
-/// first while ItemInventoryList.Filling has put them in front.
+/// first while ItemInventoryList.Filling has put them in front; until then, the hero's own slots.
 /// </summary>
 public class InventoryPlayer : MonoBehaviour
 {
@@ -46,7 +46,8 @@ public class InventoryPlayer : MonoBehaviour
     /// </summary>
     public void InventoryUpdateVisual()
     {
-        List<ItemInventoryInfo> list = allItemInventoryList[IDLIST].ItemInventoryLists;
+        ItemInventoryList open = allItemInventoryList[IDLIST];
+        List<ItemInventoryInfo> list = open.ItemInventoryLists.Count < maxCount ? open.Inventorys.InventoryList : open.ItemInventoryLists;
         for (int i = 0; i < cells.Count && i < list.Count; i++)
         {
             cells[i].idInventory = list[i].IdInventory;

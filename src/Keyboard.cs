@@ -34,9 +34,8 @@ public class Keyboard : MonoBehaviour
             {
                 if (Input.GetKeyDown(KeyCode.G))
                 {
-                    // Always sets time to 0, including when the panel is being closed. This method
-                    // does not restore the time scale.
-                    Time.timeScale = 0;
+                    // Time stops while the exchange opens and runs again when it closes.
+                    Time.timeScale = canvasEnterTrader.gameObject.activeSelf ? 1 : 0;
                     // The exchange panel and the inventory are flipped together, so both are
                     // expected to start in the same state.
                     canvasEnterTrader.gameObject.SetActive(!canvasEnterTrader.gameObject.activeSelf);

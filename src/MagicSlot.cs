@@ -107,12 +107,9 @@ public class MagicSlot : MonoBehaviour
             button.GetComponent<Image>().sprite = spell.AttributeSpell.Icon;
 
             // Boss spells show the "TextNotCallback" marker and disable the Button component, so
-            // they cannot be clicked again.
-            if (spell.AttributeSpell.IsBoss)
-            {
-                button.transform.Find(TextNotCallback).gameObject.SetActive(true);
-                button.GetComponent<Button>().enabled = false;
-            }
+            // they cannot be clicked again; any other spell takes the lock off.
+            button.transform.Find(TextNotCallback).gameObject.SetActive(spell.AttributeSpell.IsBoss);
+            button.GetComponent<Button>().enabled = !spell.AttributeSpell.IsBoss;
         }
     }
 

@@ -24,6 +24,12 @@ public class PlayerSpell : MonoBehaviour
             Slot2 = magic.transform.Find(player.Slot2)?.GetComponent<Spells>();
         if (player.Slot3 != null)
             Slot3 = magic.transform.Find(player.Slot3)?.GetComponent<Spells>();
+        // Each spell gets its saved bought flag back, and the spells in the slots are in use.
+        foreach (Spells spell in magic.GetComponentsInChildren<Spells>(true))
+        {
+            spell.AttributeSpell.IsBy = player.ByMagicType.TryGetValue(PlayerMagic.GetMagicType(spell), out bool isBy) && isBy;
+            spell.AttributeSpell.IsUse = spell == Slot1 || spell == Slot2 || spell == Slot3;
+        }
     }
     /// <summary>
     /// Checks in order: every required spell bought, then level, then money. The first failure sets
@@ -47,6 +53,7 @@ public class PlayerSpell : MonoBehaviour
         {
             PlayerCharacter.Money -= spell.AttributeSpell.Price;
             spell.AttributeSpell.IsBy = true;
+            PlayerMagic.SetByMagicType(spell);
             sad = "Покупка, произошла успешно";
         }
         cond.Item1 = isBy;

@@ -230,6 +230,13 @@ namespace UnityEngine
             return default;
         }
 
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            if (!activeInHierarchy && !includeInactive) return new T[0];
+            return components.OfType<T>().Where(c => !IsNull(c as Object))
+                .Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>(includeInactive))).ToArray();
+        }
+
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)

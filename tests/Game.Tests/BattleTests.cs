@@ -124,7 +124,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void HeroAtZeroHealthGoesHomeHealedAndTheMonsterIsNotDefeated()
+    public void HeroAtZeroHealthGoesHomeHealedAndTheMonsterIsNotDefeatedNorKept()
     {
         StartBattle();
         PlayerCharacter.Health = 0.1f;
@@ -138,5 +138,6 @@ public class BattleTests : GameTest
         Assert.Equal("House", SceneManager.GetActiveScene().name);
         Assert.Equal(30, PlayerCharacter.Health);
         Assert.DoesNotContain("Slime", PlayerCharacter.EnemyDefeated);
+        Assert.Single((Enemies[])Object.FindObjectsOfType(typeof(Enemies)));
     }
 }

@@ -17,6 +17,20 @@ public class MagicTests : GameTest
 {
     private static string TextOf(string name) => Find<TextMeshProUGUI>(name).text;
 
+    /// <summary>
+    /// PlayerSpell with an empty magic object, and the slot buttons.
+    /// </summary>
+    private static PlayerSpell SpellSlots()
+    {
+        PlayerSpell playerSpell = null;
+        Host.Build(() =>
+        {
+            MagicSlots();
+            playerSpell = Make("PlayerSpell").AddComponent<PlayerSpell>().Set("magic", Make("Magic"));
+        });
+        return playerSpell;
+    }
+
     [Fact]
     public void MagicTreeBuysEquipsAndTakesOffASpellAndTheSlotButtonFollows()
     {
@@ -86,7 +100,7 @@ public class MagicTests : GameTest
     {
         var basic = Spell<FireballSpell>("Fireball");
         var strong = Spell<IceDeathSpell>("IceDeath", price: 30, level: 1, basic.AttributeSpell);
-        var playerSpell = Make("PlayerSpell").AddComponent<PlayerSpell>();
+        var playerSpell = SpellSlots();
         PlayerCharacter.Money = 10;
 
         Assert.Equal((false, "Разблокируйте, предыдущую магию!"), playerSpell.SlotBy(strong));
@@ -103,14 +117,69 @@ public class MagicTests : GameTest
     [Fact]
     public void SpellsFillTheSlotsInOrderUntilNoneIsFree()
     {
-        Host.Build(() => MagicSlots());
-        var playerSpell = Make("PlayerSpell").AddComponent<PlayerSpell>();
+        var playerSpell = SpellSlots();
         string[] answers = { "Первый слот занят!", "Второй слот занят!", "Третий слот занят!", "Нет свободного слота" };
         for (int i = 0; i < 4; i++)
         {
             Assert.Equal(answers[i], playerSpell.SlotUse(Spell<FireballSpell>("Spell" + i)));
         }
         Assert.Equal((Color_UI.ColorMagicSlotIsOccupied, 3), PlayerSpell.IsSlotOccupied(PlayerSpell.Slot3));
+    }
+
+    [Fact]
+    public void APlainSpellWhereABossSpellWasIsNotLocked()
+    {
+        var playerSpell = SpellSlots();
+        var asura = Spell<SwordAsuraSpell>("SwordAsura");
+        asura.AttributeSpell.IsBoss = true;
+        playerSpell.SlotUse(asura);
+        var slot1 = Find<Image>("Slot1").gameObject;
+        Assert.False(slot1.GetComponent<Button>().enabled);
+
+        playerSpell.SlotUse(asura);
+        playerSpell.SlotUse(Spell<FireballSpell>("Fireball"));
+        Assert.Equal((true, false), (slot1.GetComponent<Button>().enabled, slot1.transform.Find("TextNotCallback").gameObject.activeSelf));
+    }
+
+    /// <summary>
+    /// The map with fresh Lighting and UraganIce spells under the magic object, as each scene load gives them.
+    /// </summary>
+    private static (Spells, Spells, MapScene) MapWithSpells()
+    {
+        Spells lighting = null, uragan = null;
+        var map = MapScene.Build(scene =>
+        {
+            var magic = Make("Magic");
+            lighting = Spell<LightingSpell>("Lighting");
+            uragan = Spell<UraganIceSpell>("UraganIce");
+            lighting.transform.parent = uragan.transform.parent = magic.transform;
+            Make("PlayerSpell").AddComponent<PlayerSpell>().Set("magic", magic);
+            MagicSlots();
+        });
+        Host.Frame();
+        return (lighting, uragan, map);
+    }
+
+    [Fact]
+    public void BoughtAndEquippedSpellsComeBackFromTheSave()
+    {
+        Host.RegisterScene("Menu", null);
+        var (lighting, uragan, map) = MapWithSpells();
+        var playerSpell = Find<PlayerSpell>("PlayerSpell");
+        foreach (Spells spell in new[] { lighting, uragan })
+        {
+            Assert.True(playerSpell.SlotBy(spell).Item1);
+            playerSpell.SlotUse(spell);
+        }
+        map.Menu.QuitScene();
+        Host.Frame();
+
+        (lighting, uragan, _) = MapWithSpells();
+        Assert.Equal((true, true, true, true), (lighting.AttributeSpell.IsBy, uragan.AttributeSpell.IsBy, lighting.AttributeSpell.IsUse, uragan.AttributeSpell.IsUse));
+        Assert.Same(lighting, PlayerSpell.Slot1);
+        Assert.Same(uragan, PlayerSpell.Slot2);
+        Assert.Equal("Предмет снят", Find<PlayerSpell>("PlayerSpell").SlotUse(lighting));
+        Assert.Null(PlayerSpell.Slot3);
     }
 
     [Fact]

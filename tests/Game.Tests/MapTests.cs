@@ -130,6 +130,26 @@ public class MapTests : GameTest
     }
 
     [Fact]
+    public void SavedBossKeepsItsLootAndStatsThroughEverySaveAndLoad()
+    {
+        BinarySerializer.SerializeEnemy(SavedSlime(attack: 1));
+        Host.RegisterScene("Menu", null);
+        for (int load = 0; load < 2; load++)
+        {
+            var map = MapScene.Build(scene => scene.Slime.GetComponent<Enemies>().Set("isBoss", true));
+            var slime = map.Slime.GetComponent<Enemies>();
+            Assert.Equal((1f, 0.2f), (slime.Attack, slime.Speed));
+            Host.Frame();
+            map.Menu.QuitScene();
+            Host.Frame();
+
+            var saved = BinarySerializer.DeserializeEnemy().EnemiesAll.Single();
+            Assert.Equal(1f, saved.Attack);
+            Assert.Equal(new[] { (1, 3), (5, 1) }, saved.ItemCountData);
+        }
+    }
+
+    [Fact]
     public void SlimeChasesTheHeroOnlyWhileHeIsInItsDetectionZone()
     {
         var map = MapScene.Build();
@@ -266,9 +286,13 @@ public class MapTests : GameTest
     }
 
     [Fact]
-    public void GByTheTraderOpensAndClosesTheExchangeAndClearsItsSlots()
+    public void GByTheTraderOpensAndClosesTheExchangeWithTheHeroesItemsAndClearsItsSlots()
     {
         var map = MapScene.Build();
+        ItemInfo[] items = Resources.LoadAll<ItemInfo>("Item");
+        var slots = map.ChestList.Inventorys.InventoryList;
+        slots[0] = new ItemInventoryInfo { IdInventory = 1, Count = 7, ItemObject = items[1] };
+        slots[1] = new ItemInventoryInfo { IdInventory = 5, Count = 2, ItemObject = items[5] };
         Host.Frame();
         Host.PressKey(KeyCode.G);
         Host.Frame();
@@ -280,6 +304,8 @@ public class MapTests : GameTest
         Assert.True(map.TraderPanel.gameObject.activeSelf);
         Assert.True(map.InventoryWindow.activeSelf);
         Assert.Equal(0, Time.timeScale);
+        var cells = new[] { Find<ItemInventoryObject>("Cell0"), Find<ItemInventoryObject>("Cell1") };
+        Assert.Equal(new[] { (1, 7), (5, 2) }, cells.Select(c => (c.idInventory, c.count)));
 
         var exchangeSlot = Find<ItemInventoryObject>("Exchange0");
         exchangeSlot.idInventory = 1;
@@ -290,6 +316,10 @@ public class MapTests : GameTest
         Assert.False(map.InventoryWindow.activeSelf);
         Assert.Equal((0, 0), (exchangeSlot.idInventory, exchangeSlot.count));
         Assert.Equal("FillWhiteRectangle", exchangeSlot.GetComponent<Image>().sprite.name);
+        Assert.Equal(1, Time.timeScale);
+        Host.SetAxis("Horizontal", 1);
+        Host.PhysicsStep();
+        Assert.Equal(new Vector3(0.02f, 0), map.Hero.transform.position);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Characters.Player.Magic;
 using UnityEngine;
 
 namespace Assets.Characters.Player
@@ -52,6 +53,20 @@ namespace Assets.Characters.Player
             {
                 byMagicType[type] = flags.TryGetValue(type, out bool isBy) && isBy;
             }
+        }
+
+        /// <summary>
+        /// A spell's type is its class name without "Spell": FireballSpell is Fireball.
+        /// </summary>
+        public static MagicType GetMagicType(Spells spell)
+        {
+            string name = spell.GetType().Name;
+            return (MagicType)Enum.Parse(typeof(MagicType), name.Substring(0, name.Length - "Spell".Length));
+        }
+
+        public static void SetByMagicType(Spells spell)
+        {
+            byMagicType[GetMagicType(spell)] = true;
         }
 
         public class MagicInfo
