@@ -275,7 +275,7 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
         // получаем опыта от 10 до 20
         Exp = rnd.Next(10, 20);
 
-        // Only slime loot is written to itemCountData as index and count pairs.
+        // Loot is also written to itemCountData as index and count pairs, for the save.
         if (Randoms.Probability(60))
         {
             var count = rnd.Next(1, 5);
@@ -305,8 +305,7 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
         Random rnd = new Random();
 
         Name = nameList[rnd.Next(0, nameList.Count)] + "(Призрак)";
-        // Ghosts set fields directly, so no Hit animation fires, and their loot is not added to
-        // itemCountData.
+        // Ghosts set fields directly, so no Hit animation fires.
         attack = (float)Math.Round((rnd.NextDouble() * 0.6 + 1), 2);
         defense = (float)Math.Round((rnd.NextDouble() * 0.1 + 0.1), 2);
         health = 100;
@@ -320,27 +319,34 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
         // Probability(100) is always expected to drop; rnd.Next(5, 10) gives 5 to 9.
         if (Randoms.Probability(100))
         {
-            itemCount.Add(new EnemiesItemWorld(item[1], rnd.Next(5, 10)));
+            var count = rnd.Next(5, 10);
+            itemCount.Add(new EnemiesItemWorld(item[1], count));
+            itemCountData.Add((1, count));
         }
 
         if (Randoms.Probability(50))
         {
-            itemCount.Add(new EnemiesItemWorld(item[2], rnd.Next(3, 5)));
+            var count = rnd.Next(3, 5);
+            itemCount.Add(new EnemiesItemWorld(item[2], count));
+            itemCountData.Add((2, count));
         }
 
         if (Randoms.Probability(30))
         {
             itemCount.Add(new EnemiesItemWorld(item[5], 1));
+            itemCountData.Add((5, 1));
         }
 
         if (Randoms.Probability(30))
         {
             itemCount.Add(new EnemiesItemWorld(item[4], 1));
+            itemCountData.Add((4, 1));
         }
 
         if (Randoms.Probability(1))
         {
             itemCount.Add(new EnemiesItemWorld(item[3], 1));
+            itemCountData.Add((3, 1));
         }
     }
     #endregion

@@ -150,6 +150,26 @@ public class MapTests : GameTest
     }
 
     [Fact]
+    public void RolledGhostKeepsItsLootThroughTheSave()
+    {
+        Host.RegisterScene("Menu", null);
+        var loot = new List<(string, int)>[2];
+        for (int load = 0; load < 2; load++)
+        {
+            var map = MapScene.Build(scene => scene.Slime.tag = "Enemy|Ghost");
+            loot[load] = map.Slime.GetComponent<Enemies>().GetItemCountWorldSpawn()
+                .Select(x => (x.ItemWorld.Single().name, x.Count.Single())).ToList();
+            Host.Frame();
+            map.Menu.QuitScene();
+            Host.Frame();
+        }
+
+        // A ghost always drops 5 to 9 slime gel, item 1.
+        Assert.InRange(loot[0][0].Item2, 5, 9);
+        Assert.Equal(loot[0], loot[1]);
+    }
+
+    [Fact]
     public void SlimeChasesTheHeroOnlyWhileHeIsInItsDetectionZone()
     {
         var map = MapScene.Build();
