@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
 using Assets.BinarySerializer.ModelsSave;
 using Assets.Characters.Player;
 
@@ -8,6 +12,42 @@ using UnityEngine;
 public static class BinarySerializer
 {
     private const string endPath = ".dll2";
+
+    /// <summary>
+    /// Lets a save file build only the save models, enums, primitives and the lists, dictionaries
+    /// and tuples of them, so an altered file cannot create any other type while loading.
+    /// </summary>
+    private class SaveBinder : SerializationBinder
+    {
+        private static readonly Type[] models = { typeof(GameData), typeof(DataPlayerSerializer), typeof(DataEnemySerialized),
+            typeof(DataEnemySerialized.DataEnemy), typeof(DataGraphicsSerializer) };
+        private static readonly Type[] containers = { typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>),
+            typeof(ValueTuple<,>), typeof(ValueTuple<,,>) };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            var type = Type.GetType(typeName + ", " + assemblyName);
+            if (!IsSaveType(type))
+            {
+                throw new SerializationException("Недопустимый тип в сохранении: " + typeName);
+            }
+            return type;
+        }
+
+        private static bool IsSaveType(Type type)
+        {
+            if (type == null) return false;
+            if (type.IsArray) return IsSaveType(type.GetElementType());
+            if (type.IsGenericType)
+            {
+                // A dictionary's default comparer derives from EqualityComparer<T>.
+                var container = containers.Contains(type.GetGenericTypeDefinition())
+                    || type.BaseType?.IsGenericType == true && type.BaseType.GetGenericTypeDefinition() == typeof(EqualityComparer<>);
+                return container && type.GetGenericArguments().All(IsSaveType);
+            }
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || models.Contains(type);
+        }
+    }
     public static void Serialize(GameData data)
     {
         var path = Application.dataPath + "/09B475A0D26C4516F41904BC66BC9EC9" + endPath;
@@ -26,7 +66,7 @@ public static class BinarySerializer
         {
             using (var readerRelease = new FileStream(path, FileMode.Open))
             {
-                var binFormat = new BinaryFormatter();
+                var binFormat = new BinaryFormatter { Binder = new SaveBinder() };
                 dataDefault = (GameData)binFormat.Deserialize(readerRelease);
             }
         }
@@ -75,7 +115,7 @@ public static class BinarySerializer
         {
             using (var readerRelease = new FileStream(path, FileMode.Open))
             {
-                var binFormat = new BinaryFormatter();
+                var binFormat = new BinaryFormatter { Binder = new SaveBinder() };
                 dataDefault = (DataPlayerSerializer)binFormat.Deserialize(readerRelease);
             }
         }
@@ -107,7 +147,7 @@ public static class BinarySerializer
         {
             using (var readerRelease = new FileStream(path, FileMode.Open))
             {
-                var binFormat = new BinaryFormatter();
+                var binFormat = new BinaryFormatter { Binder = new SaveBinder() };
                 dataDefault = (DataEnemySerialized)binFormat.Deserialize(readerRelease);
             }
         }
@@ -139,7 +179,7 @@ public static class BinarySerializer
         {
             using (var readerRelease = new FileStream(path, FileMode.Open))
             {
-                var binFormat = new BinaryFormatter();
+                var binFormat = new BinaryFormatter { Binder = new SaveBinder() };
                 dataDefault = (DataGraphicsSerializer)binFormat.Deserialize(readerRelease);
             }
         }

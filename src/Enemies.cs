@@ -19,6 +19,9 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
     // для Json и данные имени монстров
     private string prefabName;
 
+    // One generator for all monsters, so those that wake in the same frame roll differently.
+    private static readonly Random random = new Random();
+
     [Header("Позиция")]
     [SerializeField] private Vector3 position;
 
@@ -260,7 +263,7 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
     #region Создание слизи
     public void SetSlimeCharacter()
     {
-        Random rnd = new Random();
+        Random rnd = random;
 
         Name = nameList[rnd.Next(0, nameList.Count)] + "(Слизь)";
         // Attack falls in 0.2 to 0.8 and defense in 0.01 to 0.05, both rounded to two decimals.
@@ -302,7 +305,7 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
     #region  Создание призрака
     public void SetGhostCharacter()
     {
-        Random rnd = new Random();
+        Random rnd = random;
 
         Name = nameList[rnd.Next(0, nameList.Count)] + "(Призрак)";
         // Ghosts set fields directly, so no Hit animation fires.

@@ -20,13 +20,13 @@ public class IntChest : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-        // Remembers only the latest collider's tag; any exit clears it, even another object's.
-        tag = col.tag;
+        // Only the player's enter and exit set and clear the tag; other colliders are ignored.
+        if (col.tag == "Player") tag = col.tag;
     }
 
     private void OnTriggerExit2D(Collider2D col)
     {
-        tag = null;
+        if (col.tag == "Player") tag = null;
     }
 
     // Update is called once per frame

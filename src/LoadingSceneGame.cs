@@ -113,7 +113,7 @@ public class LoadingSceneGame : MonoBehaviour
                             // Dead is called on the monster's Enemies component instead of
                             // destroying the object directly.
                             enemiesAll.Enemies[a].gameObject.GetComponent<Enemies>().Dead();
-                            enemiesAll.Enemies.RemoveAt(a);
+                            enemiesAll.Enemies.RemoveAt(a--);
                         }
                     }
                 }
@@ -131,7 +131,7 @@ public class LoadingSceneGame : MonoBehaviour
                     {
                         // With no fresh fight, defeated monsters are destroyed outright.
                         Destroy(enemiesAll.Enemies[i].gameObject);
-                        enemiesAll.Enemies.RemoveAt(i);
+                        enemiesAll.Enemies.RemoveAt(i--);
                     }
                 }
             }

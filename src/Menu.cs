@@ -78,6 +78,9 @@ public class Menu : MonoBehaviour
         //Сохранить сериализованные данные евнимов на устройство
         BinarySerializer.SerializeEnemy(data);
 
+        //Снимаем паузу, чтобы следующая сцена не была заморожена
+        Resume();
+
         //Выход к сцене с индексом 0 (старовая)
         SceneManager.LoadScene(0);
     }

@@ -114,6 +114,9 @@ public class SpecificationsInterface : MonoBehaviour
     /// </summary>
     public void CanvasActivate()
     {
+        // Upgrades left unconfirmed when the screen last closed or reopened are undone first.
+        if (player != null) ResetUpgrade();
+
         // A fresh Player is created only to call GetPlayer on it in InitPlayer, which replaces
         // this instance.
         player = new Player();

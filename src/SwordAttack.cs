@@ -41,11 +41,11 @@ public class SwordAttack : MonoBehaviour
             Debug.LogWarning("Добавьте swordColliderDown");
         }
 
-        //Изначально позиция объекта - стоя
-        transform.position = Vector3.zero;
-
         //Для переключения между право/лево, будем сжимать позицию xyz на (-1)
-        rightAttackOffset = transform.position;
+        rightAttackOffset = transform.localPosition;
+
+        //Изначально позиция объекта - стоя
+        transform.localPosition = Vector3.zero;
     }
 
     //Атака происходит в правую сторону

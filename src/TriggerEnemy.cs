@@ -57,14 +57,15 @@ public class TriggerEnemy : MonoBehaviour
 
         enemiesAll = Resources.Load<EnemyInfo>("Enemies/Enemies_all");
 
-        // Pauses the game while the boss panel is open; RunPlayer or DataHolder sets it back to 1.
-        Time.timeScale = 0;
         foreach (var item in enemiesAll.Enemies)
         {
-            // Matched by object name against Enemies_all; with no match the game stays paused and
-            // the panel never opens.
+            // Matched by object name against Enemies_all; with no match the panel never opens and
+            // the game goes on.
             if (item.name == col.name)
             {
+                // Pauses the game while the boss panel is open; RunPlayer or DataHolder sets it
+                // back to 1.
+                Time.timeScale = 0;
                 Sprite sprite = col.GetComponent<SpriteRenderer>().sprite;
                 enemyButtles.SetEnemies(enemy, col.gameObject);
                 image.sprite = sprite;

@@ -70,7 +70,7 @@ public class VolumeValue : MonoBehaviour
         sliderBlend.value = musicBlend;
 
         //Обновление текста, после обновления слайдеров
-        textMusicVolume.text = $"{Math.Round(musicVolume * 200)}%";
+        textMusicVolume.text = $"{Math.Round(musicVolume * 100)}%";
         // Pitch is shown rounded to two places with a % sign, so a pitch of 1 shows as "1%".
         textMusicPitch.text = $"{Math.Round(musicPitch, 2)}%";
         textMusicStereo.text = ReturnedMusicStereo(musicStereo);

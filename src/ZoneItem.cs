@@ -114,8 +114,10 @@ public class ZoneItem : MonoBehaviour
             isTrigger = true;
             if (itemObject.Count == 0)
             {
-                // The enter canvas hides only after the last tagged collider has left.
+                // The enter canvas hides and the current item clears only after the last tagged
+                // collider has left.
                 itemWorldEnter.gameObject.SetActive(false);
+                SetItemWorld(null);
             }
         }
     }

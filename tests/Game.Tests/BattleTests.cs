@@ -45,6 +45,12 @@ public class BattleTests : GameTest
         Assert.Equal(28.5f, PlayerCharacter.Health);
         Assert.Null(TriggerEnemy.enemyButtles.Enemies);
 
+        // A boss missing from Enemies_all opens no panel and doesn't stop the game.
+        var copy = UnityEngine.Object.Instantiate(map.Slime);
+        map.Hero.SendMessage("OnTriggerEnter2D", copy.GetComponent<BoxCollider2D>());
+        Assert.Equal((1f, false), (Time.timeScale, arena.activeSelf));
+        UnityEngine.Object.Destroy(copy);
+
         map.Hero.SendMessage("OnTriggerEnter2D", map.Slime.GetComponent<BoxCollider2D>());
         Make("DataHolder").AddComponent<DataHolder>().Set("canvas", loading).AttackMonster();
         Assert.Equal((1f, true), (Time.timeScale, loading.gameObject.activeSelf));

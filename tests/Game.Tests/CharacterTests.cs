@@ -61,6 +61,13 @@ public class CharacterTests : GameTest
         specifications.AttackUpgrade();
         specifications.EnterUpgrade();
         Assert.Equal((4f, 4, 1), (PlayerCharacter.Attack, PlayerTalants.CountTalant, PlayerTalants.LvlAttack.Item1));
+
+        // Closing and reopening without confirming undoes the upgrade.
+        specifications.AttackUpgrade();
+        specifications.CanvasActivate();
+        specifications.CanvasActivate();
+        Host.Frame();
+        Assert.Equal(("4", "4->5", 1), (TextOf("txtTalant"), TextOf("txtAttack"), PlayerTalants.LvlAttack.Item1));
     }
 
     [Fact]
@@ -186,6 +193,10 @@ public class CharacterTests : GameTest
         Assert.True(skills.TryUnlockSkill(PlayerSkills.SkillType.MonsterBoost, 1));
         Assert.True(skills.TryUnlockSkill(PlayerSkills.SkillType.MonsterWeakeningHPMax, 1));
         Assert.True(skills.CanUnlock(PlayerSkills.SkillType.MonsterSlimeAttack));
+
+        PlayerSkills.SkillsCount = 1;
+        Assert.False(skills.TryUnlockSkill(PlayerSkills.SkillType.MonsterBoost, 1));
+        Assert.Equal(1, PlayerSkills.SkillsCount);
     }
 
     [Fact]

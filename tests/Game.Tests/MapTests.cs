@@ -60,7 +60,7 @@ public class MapTests : GameTest
     [Fact]
     public void ClickAndSwordEventsHitTheSlimeAndKnockItBack()
     {
-        var map = MapScene.Build();
+        var map = MapScene.Build(scene => scene.Sword.transform.localPosition = new Vector3(0.5f, 0.2f));
         var slime = map.Slime.GetComponent<Enemies>();
         Host.Frame();
         Host.PressMouseButton(0);
@@ -69,6 +69,7 @@ public class MapTests : GameTest
 
         map.Hero.SendMessage("SwordAttack");
         Assert.True(map.Sword.GetComponent<BoxCollider2D>().enabled);
+        Assert.Equal(new Vector3(0.5f, 0.2f), map.Sword.transform.localPosition);
         map.Sword.SendMessage("OnTriggerEnter2D", map.Slime.GetComponent<BoxCollider2D>());
         Host.PhysicsStep();
         map.Hero.SendMessage("EndSwordAttack");
@@ -79,6 +80,11 @@ public class MapTests : GameTest
         Assert.True(map.Slime.GetComponent<Animator>().GetBool("Hit"));
         Assert.True(map.Slime.transform.position.x > 2);
         Assert.False(map.Sword.GetComponent<BoxCollider2D>().enabled);
+
+        // Facing left mirrors the sword's offset.
+        map.Hero.GetComponent<SpriteRenderer>().flipX = true;
+        map.Hero.SendMessage("SwordAttack");
+        Assert.Equal(new Vector3(-0.5f, 0.2f), map.Sword.transform.localPosition);
     }
 
     [Fact]
@@ -363,10 +369,12 @@ public class MapTests : GameTest
         PlayerCharacter.Money = 77;
         PlayerMagic.SetByMagicTypeDictionary(new Dictionary<PlayerMagic.MagicType, bool> { [PlayerMagic.MagicType.Lighting] = true });
         map.Hero.transform.position = new Vector3(1.5f, -1);
+        map.Menu.MenuClick();
         map.Menu.QuitScene();
         Host.Frame();
 
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal((1f, false), (Time.timeScale, Menu.GameIsPaused));
         var player = BinarySerializer.DeserializePlayer();
         Assert.Equal((1.5f, -1f, 77), (player.PositionX, player.PositionY, player.Money));
         Assert.Equal(new[] { PlayerMagic.MagicType.Lighting }, player.ByMagicType.Where(m => m.Value).Select(m => m.Key));

@@ -1,3 +1,6 @@
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
@@ -79,13 +82,13 @@ public class MenuAndSettingsTests : GameTest
         var (volume, audio) = MusicSettings();
         Assert.Equal((0.5f, 1.5f, -1f, 1f), (audio.volume, audio.pitch, audio.panStereo, audio.spatialBlend));
         Assert.Equal(0.5f, volume.sliderVolume.value);
-        Assert.Equal(("100%", "1.5%", "L", "3D"), (TextOf("Volume"), TextOf("Pitch"), TextOf("Stereo"), TextOf("Blend")));
+        Assert.Equal(("50%", "1.5%", "L", "3D"), (TextOf("Volume"), TextOf("Pitch"), TextOf("Stereo"), TextOf("Blend")));
 
         volume.sliderStereo.value = 1;
         volume.sliderBlend.value = 0.5f;
         volume.ResetVolume();
         Assert.Equal((0.15f, 1f), (audio.volume, audio.panStereo));
-        Assert.Equal(("30%", "R", "2D/3D"), (TextOf("Volume"), TextOf("Stereo"), TextOf("Blend")));
+        Assert.Equal(("15%", "R", "2D/3D"), (TextOf("Volume"), TextOf("Stereo"), TextOf("Blend")));
         volume.SaveVolume();
         var saved = BinarySerializer.Deserialize();
         Assert.Equal((0.15f, 1.5f, 1f, 0.5f), (saved.MusicVolume, saved.MusicPitch, saved.MusicStereo, saved.MusicBlend));
@@ -94,6 +97,13 @@ public class MenuAndSettingsTests : GameTest
         Assert.Equal((1f, 0f, 0f), (audio.pitch, audio.panStereo, audio.spatialBlend));
         Assert.Equal(("1%", "L/R", "2D"), (TextOf("Pitch"), TextOf("Stereo"), TextOf("Blend")));
         Assert.Equal(1f, BinarySerializer.Deserialize().MusicPitch);
+
+        // A settings file holding anything but the save models is refused before it is built.
+        using (var file = File.Create(Application.dataPath + "/09B475A0D26C4516F41904BC66BC9EC9.dll2"))
+        {
+            new BinaryFormatter().Serialize(file, new System.Collections.ArrayList { 1 });
+        }
+        Assert.Throws<SerializationException>(() => BinarySerializer.Deserialize());
     }
 
     [Fact]

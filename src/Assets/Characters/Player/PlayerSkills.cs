@@ -299,11 +299,11 @@ namespace Assets.Characters.Player
 
         /// <summary>
         /// Points are only deducted once prerequisites pass and the balance covers the price.
-        /// Buying an already unlocked skill still deducts points but raises no event.
+        /// An already unlocked skill is refused and keeps the points.
         /// </summary>
         public bool TryUnlockSkill(SkillType skillType, int priceSkills)
         {
-            if (CanUnlock(skillType))
+            if (CanUnlock(skillType) && !IsSkillUnlocked(skillType))
             {
                 if (SkillsCount < priceSkills)
                     return false;
