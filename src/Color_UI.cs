@@ -20,7 +20,7 @@ public static class Color_UI
     /// </summary>
     public static Color ColorItemInfoNotActive { get; private set; } = new Color(0.67f, 0.67f, 0.67f);
     public static Color ColorItemInfoActive { get; private set; } = Color.green;
-    public static Color ColorMagiсBase { get; private set; } = Color.white;
+    public static Color ColorMagicBase { get; private set; } = Color.white;
     public static Color ColorSpeceficDefault { get; private set; } = Color.white;
     public static Color ColorSpeceficBlock { get; private set; } = Color.red;
     public static Color ColorSpeceficActive { get; private set; } = Color.green;

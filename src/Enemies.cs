@@ -137,10 +137,10 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
         Collider2D playerCollider = detectionZoneMonster.GetDetectedObject();
         if (playerCollider != null)
         {
-            Vector3 direcionOfPlayer = (playerCollider.transform.position - transform.position).normalized;
+            Vector3 directionOfPlayer = (playerCollider.transform.position - transform.position).normalized;
             // Force is scaled by deltaTime and 1000, e.g. speed 0.2 at 0.02 s gives 4 units per
             // step.
-            rb.AddForce(direcionOfPlayer * speed * 1000 * Time.deltaTime);
+            rb.AddForce(directionOfPlayer * speed * 1000 * Time.deltaTime);
         }
 
     }

@@ -124,8 +124,8 @@ public class GraphicGame : MonoBehaviour
     {
         // Throws if the index is outside the resolutions array. The index comes from the dropdown,
         // which is built from the same array.
-        Resolution resultion = resolutions[resolutionIndex];
-        Screen.SetResolution(resultion.width, resultion.height, Screen.fullScreen);
+        Resolution resolution = resolutions[resolutionIndex];
+        Screen.SetResolution(resolution.width, resolution.height, Screen.fullScreen);
     }
 
     /// <summary>

@@ -50,7 +50,7 @@ public class MagicClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHand
 
         // A badge is drawn only when the slot color is the base color. Slots 1 to 3 pick a sprite;
         // any other number draws nothing.
-        if (imageClick.color == Color_UI.ColorMagiсBase)
+        if (imageClick.color == Color_UI.ColorMagicBase)
         {
             imageNumberSlot = number switch
             {
@@ -96,7 +96,7 @@ public class MagicClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHand
     {
         // The current tint is saved so exit can restore it.
         colorStart = GetComponent<Image>().color;
-        GetComponent<Image>().color = Color_UI.ColorMagiсBase;
+        GetComponent<Image>().color = Color_UI.ColorMagicBase;
     }
 
     public void OnPointerExit(PointerEventData eventData)

@@ -9,7 +9,7 @@ public class Player
     private float defense;
     private float speed;
     private int mana;
-    private float inttelect;
+    private float intellect;
     private float lucky;
     private float ratio;
 
@@ -25,7 +25,7 @@ public class Player
             defense = PlayerCharacter.Defense,
             speed = PlayerCharacter.Speed,
             mana = PlayerCharacter.Mana,
-            inttelect = PlayerCharacter.Intellect,
+            intellect = PlayerCharacter.Intellect,
             lucky = PlayerCharacter.Lucky,
             ratio = PlayerCharacter.Ratio
         };
@@ -40,8 +40,8 @@ public class Player
     public float Speed { get => speed; }
     public float SetSpeed { get => speed; set => speed = value; }
     public int Mana { get => mana; set => mana = value; }
-    public float Intellect { get => inttelect; }
-    public float SetIntellect { get => inttelect; set => inttelect = value; }
+    public float Intellect { get => intellect; }
+    public float SetIntellect { get => intellect; set => intellect = value; }
     public float Lucky { get => lucky; }
     public float SetLucky { get => lucky; set => lucky = value; }
     public float Ratio { get => ratio; set => ratio = value; }

@@ -36,12 +36,12 @@ public class ToolTip : MonoBehaviour, IPointerClickHandler, IPointerExitHandler,
     {
         if (eventData.pointerEnter.tag == tag)
         {
-            TolTipInfoSkill(eventData);
+            ToolTipInfoSkill(eventData);
         }
 
     }
 
-    private void TolTipInfoSkill(PointerEventData eventData)
+    private void ToolTipInfoSkill(PointerEventData eventData)
     {
         // The pivot takes min too, so the tooltip grows away from the chosen corner.
         toolTipManager.transform.GetComponent<RectTransform>().anchorMin = min;
@@ -88,7 +88,7 @@ public class ToolTip : MonoBehaviour, IPointerClickHandler, IPointerExitHandler,
             // The clicked object's name must match a SkillType name. ValidateUnlocked runs first
             // so the tooltip redraws with the new state.
             toolTipManager.ValidateUnlocked(eventData.pointerClick.name, priceSkills);
-            TolTipInfoSkill(eventData);
+            ToolTipInfoSkill(eventData);
         }
     }
 }

@@ -122,12 +122,12 @@ namespace Assets.Characters.Player
             {
                 // Cost is the next level number, for example level 3 costs 4. Capped from level 14
                 // upward.
-                int lvlLuckysh = lvlLucky + 1;
+                int nextLevel = lvlLucky + 1;
 
-                if (lvlLuckysh >= 15)
+                if (nextLevel >= 15)
                     return (lvlLucky, -1, -1);
 
-                return (lvlLucky, 5, lvlLuckysh);
+                return (lvlLucky, 5, nextLevel);
             }
         }
 
