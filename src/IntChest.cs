@@ -6,7 +6,7 @@ using UnityEngine;
 public class IntChest : MonoBehaviour
 {
     private Animator animator;
-    private bool one = true;
+    private bool isFirstOpening = true;
     private string tag;
 
     [Header("Объект: Инвентарь ")]
@@ -41,10 +41,10 @@ public class IntChest : MonoBehaviour
             {
                 TabsSkills.IsActivateCanvas = -1;
                 // Animator value 1 is the first opening and 3 a repeat until the inventory closes.
-                if (one)
+                if (isFirstOpening)
                 {
                     animator.SetInteger("Chest", 1);
-                    one = false;
+                    isFirstOpening = false;
                 }
                 else
                 {
@@ -76,6 +76,6 @@ public class IntChest : MonoBehaviour
         Inventory.SetActive(false);
         // Unpauses and resets so the next E plays the first-opening animation again.
         Time.timeScale = 1;
-        one = true;
+        isFirstOpening = true;
     }
 }

@@ -42,10 +42,10 @@ public class MagicClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHand
         Sprite imageNumberSlot = null;
         string nameImageNumberSlot = "ImageNumberSlot";
         // The old number badge is removed first so repeated refreshes don't stack badges.
-        Transform vales = transform.Find(nameImageNumberSlot);
-        if (vales != null)
+        Transform oldNumberSlot = transform.Find(nameImageNumberSlot);
+        if (oldNumberSlot != null)
         {
-            Destroy(vales.gameObject);
+            Destroy(oldNumberSlot.gameObject);
         }
 
         // A badge is drawn only when the slot color is the base color. Slots 1 to 3 pick a sprite;
@@ -63,10 +63,10 @@ public class MagicClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHand
             {
                 // Offset of the badge from the icon's center, in local units.
                 Vector3 vector3 = new Vector3(70, 70, 0);
-                Transform number1Slot = Instantiate(SpellAssets.Instance.pfNumberSlot, transform.position, Quaternion.identity, imageClick.transform);
-                number1Slot.name = nameImageNumberSlot;
-                number1Slot.transform.localPosition = vector3;
-                number1Slot.GetComponent<Image>().sprite = imageNumberSlot;
+                Transform numberSlot = Instantiate(SpellAssets.Instance.pfNumberSlot, transform.position, Quaternion.identity, imageClick.transform);
+                numberSlot.name = nameImageNumberSlot;
+                numberSlot.transform.localPosition = vector3;
+                numberSlot.GetComponent<Image>().sprite = imageNumberSlot;
             }
         }
 

@@ -231,15 +231,15 @@ public class MagicSlot : MonoBehaviour
         {
             var text = colBack.Find("Text").GetComponent<TextMeshProUGUI>();
             // Any non-numeric label is skipped, so a cleared label stops the countdown.
-            if (int.TryParse(text.text, out int a))
+            if (int.TryParse(text.text, out int seconds))
             {
-                a--;
+                seconds--;
                 // Fill is the remaining fraction, e.g. Rollback 5 and label 5 gives 4/5 = 0.8
                 // after one tick.
-                colBack.GetComponent<Image>().fillAmount = (a * 1f) / spell.AttributeSpell.Rollback;
-                text.text = a.ToString();
+                colBack.GetComponent<Image>().fillAmount = (seconds * 1f) / spell.AttributeSpell.Rollback;
+                text.text = seconds.ToString();
                 // At zero the slot is released and the label emptied.
-                if (a == 0)
+                if (seconds == 0)
                 {
                     CallbackMagic(buttonSlot, isCallback: false);
                 }

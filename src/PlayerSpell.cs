@@ -48,16 +48,16 @@ public class PlayerSpell : MonoBehaviour
         if (PlayerCharacter.Level < spell.AttributeSpell.ConditionLevel-1) return cond;
 
         bool isBy = PlayerCharacter.Money >= spell.AttributeSpell.Price;
-        string sad = "Недостаточно средств";
+        string message = "Недостаточно средств";
         if (isBy)
         {
             PlayerCharacter.Money -= spell.AttributeSpell.Price;
             spell.AttributeSpell.IsBy = true;
             PlayerMagic.SetByMagicType(spell);
-            sad = "Покупка, произошла успешно";
+            message = "Покупка, произошла успешно";
         }
         cond.Item1 = isBy;
-        cond.Item2 = sad;
+        cond.Item2 = message;
         return cond;
     }
     public string SlotUse(Spells spell)

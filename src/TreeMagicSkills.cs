@@ -98,34 +98,34 @@ public class TreeMagicSkills : MonoBehaviour
         UpdateVisualButtonIsUse(spell.AttributeSpell.IsUse);
     }
 
-    private void UpdateVisualButtonIsBy(bool trurh)
+    private void UpdateVisualButtonIsBy(bool isBy)
     {
         // Once bought, both the button's image and its Button are disabled, so it can't be clicked
         // again.
-        buttonPrice.GetComponent<Image>().enabled = !trurh;
-        buttonPrice.GetComponent<Button>().enabled = !trurh;
+        buttonPrice.GetComponent<Image>().enabled = !isBy;
+        buttonPrice.GetComponent<Button>().enabled = !isBy;
 
-        buttonPrice.transform.Find("Text").GetComponent<TextMeshProUGUI>().text = trurh ? "Куплено" : "Купить";
+        buttonPrice.transform.Find("Text").GetComponent<TextMeshProUGUI>().text = isBy ? "Куплено" : "Купить";
 
-        if (trurh)
+        if (isBy)
         {
             OnChangeAttributeSpell?.Invoke(this, EventArgs.Empty);
         }
     }
 
-    private void UpdateVisualButtonIsUse(bool trurh)
+    private void UpdateVisualButtonIsUse(bool isUse)
     {
-        buttonUse.transform.Find("Text").GetComponent<TextMeshProUGUI>().text = trurh ? "Снять" : "Надеть";
+        buttonUse.transform.Find("Text").GetComponent<TextMeshProUGUI>().text = isUse ? "Снять" : "Надеть";
     }
 
     public void ByMagic()
     {
-        (bool canbuy, string test) = playerSpell.SlotBy(spell);
+        (bool canbuy, string message) = playerSpell.SlotBy(spell);
 
         // SlotBy returns success and a message. The message is shown only on failure.
         if (!canbuy)
         {
-            magicDebug.text = test;
+            magicDebug.text = message;
         }
         UpdateVisualButtonIsBy(canbuy);
         // Raised whatever the outcome, so the node redraws either way.

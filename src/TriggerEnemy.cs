@@ -99,25 +99,25 @@ public class TriggerEnemy : MonoBehaviour
         Debug.Log("Вы успешно сбежали! Но потеряли 5% hp");
 
         var player = GameObject.FindGameObjectWithTag("Player");
-        var animationCounter = playerController.GetPositionAnimation();
+        var positionAnimation = playerController.GetPositionAnimation();
         var move = new Vector3(0, 0, 0);
-        float a = 0.3f;
-        float b = 0.3f;
+        float stepX = 0.3f;
+        float stepY = 0.3f;
 
         // Steps the player 0.3 back against the facing; 0 is horizontal, taking flipX into
         // account.
-        switch (animationCounter)
+        switch (positionAnimation)
         {
             // Right
             case 0:
                 bool isSpriteFlip = player.GetComponent<SpriteRenderer>().flipX;
-                move.x = isSpriteFlip ? -a : a;
+                move.x = isSpriteFlip ? -stepX : stepX;
                 break;
             case 1:
-                move.y = b;
+                move.y = stepY;
                 break;
             case 2:
-                move.y = -b;
+                move.y = -stepY;
                 break;
         }
 
