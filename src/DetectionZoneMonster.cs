@@ -11,7 +11,7 @@ public class DetectionZoneMonster : MonoBehaviour
     private List<Collider2D> detectedObject;
     [SerializeField] private Collider2D col;
     private string tagTarget = "Player";
-    private string tagMove = "IsMoving";
+    private string paramMove = "IsMoving";
     private Animator animator;
 
     private void Start()
@@ -19,13 +19,13 @@ public class DetectionZoneMonster : MonoBehaviour
         detectedObject = new List<Collider2D>();
         animator = GetComponentInParent<Animator>();
         // Forces IsMoving off at start so the monster idles until the player enters.
-        if (animator.GetBool(tagMove))
+        if (animator.GetBool(paramMove))
         {
-            animator.SetBool(tagMove, false);
+            animator.SetBool(paramMove, false);
         }
         else
         {
-            Debug.Log("animator.SetBool(tagMove, false) не работает");
+            Debug.Log("animator.SetBool(paramMove, false) не работает");
         }
     }
 
@@ -43,9 +43,9 @@ public class DetectionZoneMonster : MonoBehaviour
         // Only the first player collider is kept; further entries are ignored while one is held.
         if (collider.gameObject.tag == tagTarget && detectedObject.Count == 0)
         {
-            if (!animator.GetBool(tagMove))
+            if (!animator.GetBool(paramMove))
             {
-                animator.SetBool(tagMove, true);
+                animator.SetBool(paramMove, true);
             }
             detectedObject.Add(collider);
         }
@@ -57,9 +57,9 @@ public class DetectionZoneMonster : MonoBehaviour
         if (collider.gameObject.tag == tagTarget
             && detectedObject.FirstOrDefault(x => x == collider) != null)
         {
-            if (animator.GetBool(tagMove))
+            if (animator.GetBool(paramMove))
             {
-                animator.SetBool(tagMove, false);
+                animator.SetBool(paramMove, false);
             }
             detectedObject.Remove(collider);
         }

@@ -7,7 +7,7 @@ public class IntChest : MonoBehaviour
 {
     private Animator animator;
     private bool isFirstOpening = true;
-    private string tag;
+    private string triggerTag;
 
     [Header("Объект: Инвентарь ")]
     public GameObject Inventory;
@@ -21,18 +21,18 @@ public class IntChest : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D col)
     {
         // Only the player's enter and exit set and clear the tag; other colliders are ignored.
-        if (col.tag == "Player") tag = col.tag;
+        if (col.tag == "Player") triggerTag = col.tag;
     }
 
     private void OnTriggerExit2D(Collider2D col)
     {
-        if (col.tag == "Player") tag = null;
+        if (col.tag == "Player") triggerTag = null;
     }
 
     // Update is called once per frame
     private void Update()
     {
-        if (tag == "Player")
+        if (triggerTag == "Player")
         {
             // открывает при наждатии е
             GetComponent<UpToolTip>().ToolTipOpen(1);

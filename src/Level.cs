@@ -17,7 +17,7 @@ public class Level
         // At max level the gain is dropped and no event fires.
         if (!isMaxLevel)
         {
-            PlayerCharacter.Exp += PlayerCharacter.IsExpUpgrade;
+            PlayerCharacter.Exp += PlayerCharacter.ExpUpgrade;
             // One large gain can cross several levels. For example, level 0 with exp 0 gaining 200
             // gives 200-50=150 at level 1, then 150-120=30 at level 2.
             while (!isMaxLevel && PlayerCharacter.Exp >= GetExpToNextLevel(PlayerCharacter.Level))

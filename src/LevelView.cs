@@ -46,8 +46,8 @@ public class LevelView : MonoBehaviour
             // The flag is cleared here, so one click yields one label and one AddExp call.
             PlayerCharacter.SetExpAnimation(false);
             textExp = Instantiate(objTextLvlExp, canvasTextExp.transform.position, Quaternion.identity, canvasTextExp.transform);
-            textExp.text = string.Format("+ {0} exp", PlayerCharacter.IsExpUpgrade);
-            // AddExp reads IsExpUpgrade, so the amount set in ClickButtonExp must stay unchanged
+            textExp.text = string.Format("+ {0} exp", PlayerCharacter.ExpUpgrade);
+            // AddExp reads ExpUpgrade, so the amount set in ClickButtonExp must stay unchanged
             // until this frame.
             levelSystem.AddExp();
             isTextExp = true;
@@ -82,7 +82,7 @@ public class LevelView : MonoBehaviour
         {
             return;
         }
-        PlayerCharacter.IsExpUpgrade = exp;
+        PlayerCharacter.ExpUpgrade = exp;
         PlayerCharacter.SetExpAnimation(true);
     }
 
@@ -99,9 +99,9 @@ public class LevelView : MonoBehaviour
         txtExpMax.text = levelSystem.GetExpToNextLevel(level).ToString();
     }
 
-    public void SetLevelSystem(Level levelAnimation)
+    public void SetLevelSystem(Level levelSystem)
     {
-        this.levelSystem = levelAnimation;
+        this.levelSystem = levelSystem;
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ public abstract class PlayerCharacter
     /// <summary>
     /// The pending gain amount. LevelView.ClickButtonExp sets it and Level.AddExp applies it.
     /// </summary>
-    private static int isExpUpgrade = 0;
+    private static int expUpgrade = 0;
     /// <summary>
     /// When true, LevelView shows the gain label and applies the gain on its next Update.
     /// </summary>
@@ -142,7 +142,7 @@ public abstract class PlayerCharacter
     }
     public static int Level { get => level; set => level = value; }
     public static int Exp { get => exp; set => exp = value; }
-    public static int IsExpUpgrade { get => isExpUpgrade; set => isExpUpgrade = value; }
+    public static int ExpUpgrade { get => expUpgrade; set => expUpgrade = value; }
 
     public static bool GetExpAnimation()
     {

@@ -65,17 +65,17 @@ public class PlayerController : MonoBehaviour, IDamageble
 
         // Tries the full diagonal first, then each axis alone, so the hero slides along a wall
         // instead of stopping dead when only one axis is blocked.
-        bool suc = TryMove(direction);
-        if (!suc)
+        bool isMoved = TryMove(direction);
+        if (!isMoved)
         {
-            suc = TryMove(new Vector2(direction.x, 0));
+            isMoved = TryMove(new Vector2(direction.x, 0));
         }
 
-        if (!suc)
+        if (!isMoved)
         {
-            suc = TryMove(new Vector2(0, direction.y));
+            isMoved = TryMove(new Vector2(0, direction.y));
         }
-        Animation(suc);
+        Animation(isMoved);
         if (isLevelUp)
         {
             Flash(materialLevelUp);
@@ -128,7 +128,7 @@ public class PlayerController : MonoBehaviour, IDamageble
             return false;
         }
     }
-    private void Animation(bool suc)
+    private void Animation(bool isMoved)
     {
         AnimationDirection();
         // With both axes pressed sqrMagnitude is 2, so the speed becomes (2 - 1) * Speed, the same
@@ -137,7 +137,7 @@ public class PlayerController : MonoBehaviour, IDamageble
         if (direction.x != 0 && direction.y != 0)
         {
             PositionAnimation = 0;
-            spriteRenderer.flipX = (direction.x == -1 ? true : false);
+            spriteRenderer.flipX = (direction.x == -1);
             AnimationSpeed = (direction.sqrMagnitude - 1) * PlayerCharacter.Speed;
         }
         else
@@ -154,7 +154,7 @@ public class PlayerController : MonoBehaviour, IDamageble
             animator.SetFloat("X", direction.x);
             animator.SetFloat("Y", direction.y);
             // A blocked move still sets direction for facing, but plays the walk at speed 0.
-            animator.SetFloat("Speed", (suc == true ? AnimationSpeed : 0));
+            animator.SetFloat("Speed", (isMoved ? AnimationSpeed : 0));
             animator.SetInteger("WaitМode", PositionAnimation);
         }
     }
@@ -195,9 +195,9 @@ public class PlayerController : MonoBehaviour, IDamageble
     {
         isLevelUp = true;
     }
-    private void Flash(Material levelUp)
+    private void Flash(Material material)
     {
-        spriteRenderer.material = levelUp;
+        spriteRenderer.material = material;
     }
     public void Dead()
     {

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class ToolTip : MonoBehaviour, IPointerClickHandler, IPointerExitHandler, IPointerEnterHandler
 {
-    private const string tag = "SkillCommon";
+    private const string skillTag = "SkillCommon";
 
     [SerializeField] private ToolTipManager toolTipManager;
     /// <summary>
@@ -34,7 +34,7 @@ public class ToolTip : MonoBehaviour, IPointerClickHandler, IPointerExitHandler,
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        if (eventData.pointerEnter.tag == tag)
+        if (eventData.pointerEnter.tag == skillTag)
         {
             ToolTipInfoSkill(eventData);
         }
@@ -75,7 +75,7 @@ public class ToolTip : MonoBehaviour, IPointerClickHandler, IPointerExitHandler,
 
     public void OnPointerExit(PointerEventData eventData)
     {
-        if (eventData.pointerEnter.tag == tag)
+        if (eventData.pointerEnter.tag == skillTag)
         {
             toolTipManager.HideToolTip();
         }
@@ -83,7 +83,7 @@ public class ToolTip : MonoBehaviour, IPointerClickHandler, IPointerExitHandler,
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (eventData.pointerEnter.tag == tag)
+        if (eventData.pointerEnter.tag == skillTag)
         {
             // The clicked object's name must match a SkillType name. ValidateUnlocked runs first
             // so the tooltip redraws with the new state.

@@ -134,9 +134,9 @@ public class VolumeValue : MonoBehaviour
     public void ResetVolume() { SetVolume(gameData.ResetMusicVolume()); }
 
     //Событие в классе меняющие значения на слайдере, отвечает за тон звуков
-    public void SetPitch(float vol)
+    public void SetPitch(float pitch)
     {
-        musicPitch = vol;
+        musicPitch = pitch;
         audioSrc.pitch = musicPitch;
         InitTextMusicResult();
     }
@@ -147,9 +147,9 @@ public class VolumeValue : MonoBehaviour
     // если 1, то правый рупор
     // если -1, то левый рупор
     // если 0, то оба рупора
-    public void SetStereo(float vol)
+    public void SetStereo(float stereo)
     {
-        musicStereo = vol;
+        musicStereo = stereo;
         audioSrc.panStereo = musicStereo;
         InitTextMusicResult();
     }
@@ -160,9 +160,9 @@ public class VolumeValue : MonoBehaviour
     // если 0, то значит 2D, звук контролируется относительно системы динамика
     // если 1, то значит 3D, звук контролируется относительно мира игры
     // если 0,5, то значит 2D/3D, ситуативная обоих
-    public void SetBlend(float vol)
+    public void SetBlend(float blend)
     {
-        musicBlend = vol;
+        musicBlend = blend;
         audioSrc.spatialBlend = musicBlend;
         InitTextMusicResult();
     }

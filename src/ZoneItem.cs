@@ -21,11 +21,11 @@ public class ZoneItem : MonoBehaviour
     [SerializeField]
     private List<Collider2D> itemObject = new List<Collider2D>();
 
-    private string tag = "ItemsWorld";
+    private string itemTag = "ItemsWorld";
 
     private bool isTrigger;
 
-    private ItemWorld isItemWorld = null;
+    private ItemWorld currentItemWorld = null;
 
 
     public bool isItemWorldEnter()
@@ -41,12 +41,12 @@ public class ZoneItem : MonoBehaviour
 
     public ItemWorld GetItemWorld()
     {
-        return isItemWorld;
+        return currentItemWorld;
     }
 
     public void SetItemWorld(ItemWorld itemWorld)
     {
-        isItemWorld = itemWorld;
+        currentItemWorld = itemWorld;
     }
 
     private void Update()
@@ -97,7 +97,7 @@ public class ZoneItem : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collider)
     {
-        if (collider.gameObject.tag == tag)
+        if (collider.gameObject.tag == itemTag)
         {
             itemWorldEnter.gameObject.SetActive(true);
             // A collider that enters twice is listed twice, and each exit removes one entry.
@@ -108,7 +108,7 @@ public class ZoneItem : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D collider)
     {
-        if (collider.gameObject.tag == tag)
+        if (collider.gameObject.tag == itemTag)
         {
             itemObject.Remove(collider);
             isTrigger = true;

@@ -206,14 +206,14 @@ public class CharacterTests : GameTest
         int levelUps = 0, expChanges = 0;
         level.OnLevelChanged += (sender, e) => levelUps++;
         level.OnExperienceChanged += (sender, e) => expChanges++;
-        PlayerCharacter.IsExpUpgrade = 200;
+        PlayerCharacter.ExpUpgrade = 200;
         level.AddExp();
         Assert.Equal((2, 30, 2, 1), (PlayerCharacter.Level, PlayerCharacter.Exp, levelUps, expChanges));
         Assert.Equal(30f / 200, level.GetExpNormalize());
 
         PlayerCharacter.Level = 8;
         PlayerCharacter.Exp = 0;
-        PlayerCharacter.IsExpUpgrade = 5000;
+        PlayerCharacter.ExpUpgrade = 5000;
         level.AddExp();
         Assert.Equal((9, 4200), (PlayerCharacter.Level, PlayerCharacter.Exp));
         level.AddExp();
