@@ -263,12 +263,10 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
     #region Создание слизи
     public void SetSlimeCharacter()
     {
-        Random rnd = random;
-
-        Name = nameList[rnd.Next(0, nameList.Count)] + "(Слизь)";
+        Name = nameList[random.Next(0, nameList.Count)] + "(Слизь)";
         // Attack falls in 0.2 to 0.8 and defense in 0.01 to 0.05, both rounded to two decimals.
-        Attack = (float)Math.Round((rnd.NextDouble() * 0.6 + 0.2), 2);
-        Defense = (float)Math.Round((rnd.NextDouble() * 0.04 + 0.01), 2);
+        Attack = (float)Math.Round((random.NextDouble() * 0.6 + 0.2), 2);
+        Defense = (float)Math.Round((random.NextDouble() * 0.04 + 0.01), 2);
         Health = 60;
         HealthMax = 60;
         Speed = 0.2f;
@@ -276,19 +274,19 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
         Lucky = 2;
 
         // получаем опыта от 10 до 20
-        Exp = rnd.Next(10, 20);
+        Exp = random.Next(10, 20);
 
         // Loot is also written to itemCountData as index and count pairs, for the save.
         if (Randoms.Probability(60))
         {
-            var count = rnd.Next(1, 5);
+            var count = random.Next(1, 5);
             itemCount.Add(new EnemiesItemWorld(item[1], count));
             itemCountData.Add((1, count));
         }
 
         if (Randoms.Probability(10))
         {
-            var count = rnd.Next(1, 3);
+            var count = random.Next(1, 3);
             itemCount.Add(new EnemiesItemWorld(item[2], count));
             itemCountData.Add((2, count));
         }
@@ -305,31 +303,29 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
     #region  Создание призрака
     public void SetGhostCharacter()
     {
-        Random rnd = random;
-
-        Name = nameList[rnd.Next(0, nameList.Count)] + "(Призрак)";
+        Name = nameList[random.Next(0, nameList.Count)] + "(Призрак)";
         // Ghosts set fields directly, so no Hit animation fires.
-        attack = (float)Math.Round((rnd.NextDouble() * 0.6 + 1), 2);
-        defense = (float)Math.Round((rnd.NextDouble() * 0.1 + 0.1), 2);
+        attack = (float)Math.Round((random.NextDouble() * 0.6 + 1), 2);
+        defense = (float)Math.Round((random.NextDouble() * 0.1 + 0.1), 2);
         health = 100;
         healthMax = 100;
         speed = 1.5f;
         intellect = 1.6f;
         lucky = 10;
 
-        exp = rnd.Next(300, 600);
+        exp = random.Next(300, 600);
 
-        // Probability(100) is always expected to drop; rnd.Next(5, 10) gives 5 to 9.
+        // Probability(100) is always expected to drop; random.Next(5, 10) gives 5 to 9.
         if (Randoms.Probability(100))
         {
-            var count = rnd.Next(5, 10);
+            var count = random.Next(5, 10);
             itemCount.Add(new EnemiesItemWorld(item[1], count));
             itemCountData.Add((1, count));
         }
 
         if (Randoms.Probability(50))
         {
-            var count = rnd.Next(3, 5);
+            var count = random.Next(3, 5);
             itemCount.Add(new EnemiesItemWorld(item[2], count));
             itemCountData.Add((2, count));
         }
@@ -370,7 +366,7 @@ public class Enemies : MonoBehaviour, IObjectSpecificationsMonster
         }
 
         // Fill is health over maximum, e.g. 45 of 60 gives 0.75.
-        healthBar.fillAmount = (float)((Health * 1.0) / HealthMax);
+        healthBar.fillAmount = Health / HealthMax;
     }
 
     public void OnHit(float damage, Vector2 knockback)

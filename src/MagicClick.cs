@@ -61,11 +61,10 @@ public class MagicClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHand
             };
             if (imageNumberSlot != null)
             {
-                // Offset of the badge from the icon's center, in local units.
-                Vector3 vector3 = new Vector3(70, 70, 0);
                 Transform numberSlot = Instantiate(SpellAssets.Instance.pfNumberSlot, transform.position, Quaternion.identity, imageClick.transform);
                 numberSlot.name = nameImageNumberSlot;
-                numberSlot.transform.localPosition = vector3;
+                // Offset of the badge from the icon's center, in local units.
+                numberSlot.transform.localPosition = new Vector3(70, 70, 0);
                 numberSlot.GetComponent<Image>().sprite = imageNumberSlot;
             }
         }

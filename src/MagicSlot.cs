@@ -202,8 +202,7 @@ public class MagicSlot : MonoBehaviour
         int i = 0;
         foreach (GameObject button in listSlotButton)
         {
-            var sp = listSlotSpells[i++];
-            UpdateMagicRollback(button, sp);
+            UpdateMagicRollback(button, listSlotSpells[i++]);
         }
     }
 
@@ -247,7 +246,7 @@ public class MagicSlot : MonoBehaviour
         }
     }
 
-    private bool InitMagic(Assets.Characters.Player.PlayerMagic.MagicInfo magicInfo, int slot)
+    private bool InitMagic(PlayerMagic.MagicInfo magicInfo, int slot)
     {
         // Slot number is passed straight to the spell component; true is the flag it expects here.
         return magicSpell.SpellActivateBonus(magicInfo, true, slot);

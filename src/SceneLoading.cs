@@ -44,7 +44,7 @@ public class SceneLoading : MonoBehaviour
             Debug.Log(progress);
 
             //Выводим текст с учетом вычисления
-            progressText.text = string.Format(string.Format("{0:0}%", progress * 100), new object[0]);
+            progressText.text = string.Format("{0:0}%", progress * 100);
 
             //В корутинах всегда должна быть yield. В данном случае она возвращает нам значение null.
             yield return null;

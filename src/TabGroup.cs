@@ -79,8 +79,7 @@ public class TabGroup : MonoBehaviour
         {
             // The selected tab is skipped so it keeps its active sprite.
             if(selectedTab != null && button == selectedTab) {  continue; }
-            var back = button;
-            back.SetBack(tabIdle);
+            button.SetBack(tabIdle);
         }
     }
 

@@ -76,8 +76,7 @@ public class TreeMagicSkills : MonoBehaviour
 
 
         // Objects tagged "DamagaMagicTag" are cleared each time the panel opens.
-        GameObject[] vales = GameObject.FindGameObjectsWithTag("DamagaMagicTag");
-        foreach (GameObject g in vales)
+        foreach (GameObject g in GameObject.FindGameObjectsWithTag("DamagaMagicTag"))
         {
             Destroy(g);
         }

@@ -66,9 +66,8 @@ public class TriggerEnemy : MonoBehaviour
                 // Pauses the game while the boss panel is open; RunPlayer or DataHolder sets it
                 // back to 1.
                 Time.timeScale = 0;
-                Sprite sprite = col.GetComponent<SpriteRenderer>().sprite;
                 enemyButtles.SetEnemies(enemy, col.gameObject);
-                image.sprite = sprite;
+                image.sprite = col.GetComponent<SpriteRenderer>().sprite;
                 txtName.text = enemy.Name;
                 txtAttack.text = enemy.Attack.ToString();
                 txtDefense.text = enemy.Defense.ToString();
@@ -121,7 +120,7 @@ public class TriggerEnemy : MonoBehaviour
                 break;
         }
 
-        player.GetComponent<Transform>().transform.position -= move;
+        player.transform.position -= move;
 
         // убавить hp у User
         PlayerCharacter.Health -= PlayerCharacter.HealthMax * 0.05f;

@@ -57,8 +57,7 @@ public class ZoneItem : MonoBehaviour
         {
             // Old rows are destroyed first so rebuilds don't pile up. This removes every
             // "ItemsEnter" object in the scene, not only the children of contentItem.
-            GameObject[] vales = GameObject.FindGameObjectsWithTag("ItemsEnter");
-            foreach (GameObject g in vales)
+            foreach (GameObject g in GameObject.FindGameObjectsWithTag("ItemsEnter"))
             {
                 Destroy(g);
             }
