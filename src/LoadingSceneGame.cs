@@ -167,12 +167,12 @@ public class LoadingSceneGame : MonoBehaviour
     /// <summary>
     /// Adds every scene object on enemyLayer to enemiesAll. An empty array adds nothing.
     /// </summary>
-    private void FullEnemyAll(GameObject[] obs)
+    private void FullEnemyAll(GameObject[] objects)
     {
-        for (var i = 0; i < obs.Length; i++)
+        for (var i = 0; i < objects.Length; i++)
         {
-            if (obs[i].layer == enemyLayer)
-                enemiesAll.Enemies.Add(obs[i].gameObject);
+            if (objects[i].layer == enemyLayer)
+                enemiesAll.Enemies.Add(objects[i]);
         }
     }
 }

@@ -16,12 +16,12 @@ public class MagicUse : MonoBehaviour, Assets.IMagicSpell
     /// </summary>
     public bool SpellActivateBonus(MagicInfo magicInfo, bool isActivate, int useSlot)
     {
-        var key = magicInfo.DamageMagic.magicInfoTypeAndDamageProc.Keys;
-        foreach (var value in key)
+        var keys = magicInfo.DamageMagic.magicInfoTypeAndDamageProc.Keys;
+        foreach (var key in keys)
         {
-            Debug.Log($"{value}  {key.Count}: {magicInfo.DamageMagic.magicInfoTypeAndDamageProc[value]}");
+            Debug.Log($"{key}  {keys.Count}: {magicInfo.DamageMagic.magicInfoTypeAndDamageProc[key]}");
 
-            switch (value)
+            switch (key)
             {
                 case MagicInfoType.AttackProc:
 
@@ -37,7 +37,7 @@ public class MagicUse : MonoBehaviour, Assets.IMagicSpell
                     {
                         // Healing is capped at HealthMax. For example, health 90, max 100 and a
                         // heal of 25 gives 100.
-                        PlayerCharacter.Health += magicInfo.DamageMagic.magicInfoTypeAndDamageProc[value];
+                        PlayerCharacter.Health += magicInfo.DamageMagic.magicInfoTypeAndDamageProc[key];
                         if (PlayerCharacter.Health >= PlayerCharacter.HealthMax)
                         {
                             PlayerCharacter.Health = PlayerCharacter.HealthMax;
@@ -58,7 +58,7 @@ public class MagicUse : MonoBehaviour, Assets.IMagicSpell
         }
 
         // A spell with no effects counts as not applied.
-        if (key.Count == 0)
+        if (keys.Count == 0)
         {
             return false;
         }
